@@ -1,0 +1,37 @@
+namespace BSFdown
+{
+    using BSFdown.settings;
+    using System;
+    using System.Reflection;
+    using System.Windows.Forms;
+
+    public class Util
+    {
+        public static DateTime getBuildDate()
+        {
+            Version version = getVersion();
+            return new DateTime(0x7d0, 1, 1).AddDays((double) version.Build).AddSeconds((double) (version.Revision * 2));
+        }
+
+        public static string getBuildDateString()
+        {
+            // The "/" in this format is replaced by the current culture's date separator.
+            return getBuildDate().ToString("yyyy/MM/dd");
+        }
+
+        public static Version getVersion()
+        {
+            return Assembly.GetExecutingAssembly().GetName().Version;
+        }
+
+        public static string getVersionLongString()
+        {
+            return getVersion().ToString(4);
+        }
+
+        public static string getVersionShortString()
+        {
+            return getVersion().ToString(3);
+        }
+    }
+}
