@@ -5,6 +5,18 @@ namespace BSFdown
     using System.Reflection;
     using System.Windows.Forms;
 
+    static class Program
+    {
+        /// <summary>
+        /// アプリケーションのメイン エントリ ポイントです。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new MainForm());
+        }
+    }
+
     public class Util
     {
         public static DateTime getBuildDate()

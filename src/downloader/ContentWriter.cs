@@ -24,7 +24,7 @@ namespace BSFdown.downloader {
 		/// </summary>
 		/// <param name="dirName"></param>
 		/// <param name="doc"></param>
-		public void write( SiteSetting setting, String dirName, HtmlDocument doc, ResultList resultList ) {
+		public void write( SiteSetting setting, String dirName, CreteLib.HtmlDocument doc, ResultList resultList ) {
 			// Each row holds a tag name and an attribute name. Rows with either part empty are
 			// skipped.
 			String[,] sources = setting.getTagAttr();

@@ -252,7 +252,7 @@ namespace BSFdown.downloader
                 Log.writeErrorLog("タイトルの取得に失敗しました。");
                 resultList.setStatus(ResultList.STATUS.PAGEERROR);
             }
-            if (resultList.getStatus() == ResultList.STATUS.READY)
+            if (resultList.getStatus() == ResultList.STATUS.NOTDONE)
             {
                 resultList.setStatus(ResultList.STATUS.DONE);
             }
@@ -267,7 +267,8 @@ namespace BSFdown.downloader
         /// <returns></returns>
         private string getLogFilePath(string outDirName, CreteLib.HtmlDocument doc, string titleTag)
         {
-            return getFilename(doc, titleTag, ".log");
+            string filename = getFilename(doc, titleTag, ".log");
+            return filename == null ? null : outDirName + "\\" + filename;
         }
 
         /// <summary>

@@ -85,10 +85,9 @@ namespace BSFdown.result
         //  大元
         public override int Add(object value)
         {
-            // Trims the oldest entries first. The check runs before adding, so the list can hold
-            // max+1 entries. With a max of 3: at 3 entries nothing is removed and the add makes 4;
-            // at 4, one is removed, then the add makes 4 again.
-            while (Settings.get().getResultMaxCount() < this.Count)
+            // Trims the oldest entries first, so that after the add the list holds at most max
+            // entries. With a max of 3: at 3 entries one is removed, then the add makes 3 again.
+            while (this.Count > 0 && Settings.get().getResultMaxCount() <= this.Count)
             {
                 this.RemoveAt(0);
             }
