@@ -125,11 +125,21 @@ namespace BSFdown.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
-        /// <summary>Runs one of the form's own event handlers, as a click or an edit would.</summary>
+        private static Exception dialogFailure;
+
+        /// <summary>
+        /// Runs one of the form's own event handlers, as a click or an edit would, and fails with
+        /// what failed in a dialog it opened.
+        /// </summary>
         protected static void Handle(object form, string handler, EventArgs e = null)
         {
+            dialogFailure = null;
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { null, e ?? EventArgs.Empty });
+            if (dialogFailure != null)
+            {
+                throw dialogFailure;
+            }
         }
 
         /// <summary>
@@ -137,6 +147,12 @@ namespace BSFdown.Tests
         /// window's own message loop, so that no test leaves a modal box waiting.
         /// </summary>
         protected static void AnswerNextDialog(DialogResult answer)
+        {
+            OnNextDialog(form => form.DialogResult = answer);
+        }
+
+        /// <summary>Runs the action on the next modal window; the action must end it.</summary>
+        protected static void OnNextDialog(Action<Form> action)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
@@ -146,7 +162,15 @@ namespace BSFdown.Tests
                     if (form.Modal)
                     {
                         timer.Dispose();
-                        form.DialogResult = answer;
+                        try
+                        {
+                            action(form);
+                        }
+                        catch (Exception ex)
+                        {
+                            dialogFailure = ex;
+                            form.DialogResult = DialogResult.Cancel;
+                        }
                         return;
                     }
                 }
