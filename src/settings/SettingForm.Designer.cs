@@ -250,7 +250,6 @@ namespace BSFdown.settings
             this.ResultMaxCountNumericUpDown.Name = "ResultMaxCountNumericUpDown";
             this.ResultMaxCountNumericUpDown.Size = new System.Drawing.Size(80, 19);
             this.ResultMaxCountNumericUpDown.TabIndex = 19;
-            this.ResultMaxCountNumericUpDown.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // OKButton
             // 
