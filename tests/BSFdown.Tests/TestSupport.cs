@@ -72,26 +72,20 @@ namespace BSFdown.Tests
     }
 
     /// <summary>
-    /// Each test starts with no settings file beside the test host (or the one it gives), fresh
-    /// Settings read from it, a new MainForm and an empty save folder; all is removed afterwards.
+    /// Each test starts with no settings file or log beside the test host, fresh Settings, a new
+    /// MainForm and an empty save folder; all is removed afterwards.
     /// </summary>
     public abstract class AppTest : IDisposable
     {
         protected readonly string SaveDir;
         protected readonly MainForm Main;
 
-        protected AppTest() : this(null) { }
-
-        protected AppTest(string settingsXml)
+        protected AppTest()
         {
             SaveDir = Path.Combine(Path.GetTempPath(), "bsfdown-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(SaveDir);
             Log.closeAll();
             DeleteFiles();
-            if (settingsXml != null)
-            {
-                File.WriteAllText(SettingsPath, settingsXml);
-            }
             Restart();
             Main = new MainForm();
         }
