@@ -248,6 +248,12 @@ namespace BSFdown.reserve
         }
         private void ReserveListGridView_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
+            // Mono keeps a typed row out of the grid until after CellEndEdit and then adds the new
+            // placeholder, so the row above the placeholder gets its template here.
+            if (e.Row.Index > 0 && ReserveListGridView.Rows[e.Row.Index - 1].Cells[COL_URI].Value != null)
+            {
+                setTemplateName(e.Row.Index - 1, ReserveListGridView.Rows[e.Row.Index - 1].Cells[COL_URI].Value.ToString());
+            }
             this.setButtonEnabled();
             this.updateRowCount();
         }
@@ -258,8 +264,9 @@ namespace BSFdown.reserve
         }
         private void ReserveListGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            // Only URL edits change the template. The template column is read-only.
-            if (e.ColumnIndex == 0)//URL列なら
+            // Only URL edits change the template. The template column is read-only. A new row that
+            // Mono has not committed yet has no value here (see UserAddedRow).
+            if (e.ColumnIndex == 0 && ReserveListGridView.Rows[e.RowIndex].Cells[0].Value != null)//URL列なら
             {
                 setTemplateName(e.RowIndex, ReserveListGridView.Rows[e.RowIndex].Cells[0].Value.ToString());
                 this.updateRowCount();
@@ -326,7 +333,11 @@ namespace BSFdown.reserve
                         // Duplicates are skipped. The comparison is trimmed and case-sensitive.
                         if (exists(URI) == false)
                         {
-                            ReserveListGridView.Rows.Add(new object[] { URI });
+                            // The row gets its value before it is added: Mono raises RowsAdded
+                            // before Rows.Add(values) fills the cells.
+                            DataGridViewRow row = new DataGridViewRow();
+                            row.CreateCells(ReserveListGridView, URI);
+                            ReserveListGridView.Rows.Add(row);
                         }
                     }
                 }
@@ -337,7 +348,9 @@ namespace BSFdown.reserve
                 string data = e.Data.GetData(DataFormats.Text).ToString().Trim();
                 if (exists(data) == false)
                 {
-                    ReserveListGridView.Rows.Add(new object[] { data });
+                    DataGridViewRow row = new DataGridViewRow();
+                    row.CreateCells(ReserveListGridView, data);
+                    ReserveListGridView.Rows.Add(row);
                 }
             }
         }

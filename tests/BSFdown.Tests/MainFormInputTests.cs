@@ -1,0 +1,58 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BSFdown.Tests
+{
+    public class MainFormInputTests : AppTest
+    {
+        private static DragEventArgs Drop(string path)
+        {
+            return new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+        }
+
+        [Fact]
+        public void AUrlOffersTheTemplateOfItsPrefixElseTheDefault()
+        {
+            SaveTemplate("fallback", "http://example.test/other/", SaveDir, true);
+            SaveTemplate("pics", "http://example.test/pics/", Path.Combine(SaveDir, "pics"));
+            using (MainForm main = new MainForm())
+            {
+                ComboBox combo = Find<ComboBox>(main, "SettingComboBox");
+                TextBox url = Find<TextBox>(main, "URLTextBox");
+
+                AnswerNextDialog(DialogResult.Yes);
+                url.Text = "http://EXAMPLE.test/pics/a.html";
+                Assert.Equal("pics", combo.Text);
+                Assert.Equal(Path.Combine(SaveDir, "pics"), Find<TextBox>(main, "SaveDirectoryTextBox").Text);
+                Assert.Equal("http://EXAMPLE.test/pics/a.html", url.Text);
+
+                AnswerNextDialog(DialogResult.No);
+                url.Text = "http://example.test/";
+                Assert.Equal("pics", combo.Text);
+
+                AnswerNextDialog(DialogResult.Yes);
+                url.Text = "http://example.test/index.html";
+                Assert.Equal("fallback", combo.Text);
+                Assert.Equal(SaveDir, Find<TextBox>(main, "SaveDirectoryTextBox").Text);
+            }
+        }
+
+        [Fact]
+        public void ADroppedShortcutSetsTheUrlAndADroppedFolderTheSaveFolder()
+        {
+            string shortcut = Path.Combine(SaveDir, "page.url");
+            File.WriteAllText(shortcut, "[InternetShortcut]\r\nURL= http://example.test/page.html \r\n");
+            Handle(Main, "MainForm_DragDrop", Drop(shortcut));
+            Assert.Equal("http://example.test/page.html", Find<TextBox>(Main, "URLTextBox").Text);
+
+            // A file that is no shortcut changes nothing.
+            File.WriteAllText(Path.Combine(SaveDir, "page.txt"), "[InternetShortcut]\r\nURL=http://example.test/x\r\n");
+            Handle(Main, "MainForm_DragDrop", Drop(Path.Combine(SaveDir, "page.txt")));
+            Assert.Equal("http://example.test/page.html", Find<TextBox>(Main, "URLTextBox").Text);
+
+            Handle(Main, "MainForm_DragDrop", Drop(SaveDir));
+            Assert.Equal(SaveDir, Find<TextBox>(Main, "SaveDirectoryTextBox").Text);
+        }
+    }
+}

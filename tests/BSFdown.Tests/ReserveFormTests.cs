@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BSFdown.reserve;
+using Xunit;
+
+namespace BSFdown.Tests
+{
+    public class ReserveFormTests : AppTest
+    {
+        [Fact]
+        public void TheQueueDownloadsEachPageAndEmptiesTheList()
+        {
+            using (LocalSite site = new LocalSite())
+            {
+                foreach (string name in new[] { "one", "two" })
+                {
+                    site.Add("/" + name + ".html", "<html><head><meta charset=\"utf-8\"><title>" + name + "</title></head><body>"
+                        + "<img src=\"" + site.Root + name + ".jpg\"></body></html>");
+                    site.Add("/" + name + ".jpg", name);
+                }
+                SaveTemplate("site", site.Root, SaveDir);
+                string shortcut = Path.Combine(SaveDir, "two.URL");
+                File.WriteAllText(shortcut, "[InternetShortcut]\r\nURL=" + site.Root + "two.html\r\n");
+
+                Handle(Main, "ReserveButton_Click");
+                ReserveForm reserve = Main.getReserveForm();
+                DataGridView grid = Find<DataGridView>(reserve, "ReserveListGridView");
+                // One URL typed into the new row, one dropped as a shortcut (twice: the copy is skipped).
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = site.Root + "one.html";
+                grid.EndEdit();
+                DataObject drop = new DataObject(DataFormats.FileDrop, new[] { shortcut, shortcut });
+                Handle(reserve, "ReserveListGridView_DragDrop", new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal(new[] { "site", "site" }, grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value));
+                Assert.Equal("2 件", Find<Label>(reserve, "RowCountLabel").Text);
+
+                Handle(reserve, "StartButton_Click");
+                // The queue runs on its own thread and reaches the forms through Invoke.
+                Button close = Find<Button>(reserve, "CloseButton");
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (!close.Enabled && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("one", File.ReadAllText(Path.Combine(SaveDir, "one", "one.jpg")));
+                Assert.Equal("two", File.ReadAllText(Path.Combine(SaveDir, "two", "two.jpg")));
+                Assert.Equal(2, ((ArrayList)Field(Main, "resultListArray")).Count);
+                Assert.True(Find<Button>(Main, "ResultButton").Enabled);
+                reserve.Dispose();
+            }
+        }
+    }
+}
