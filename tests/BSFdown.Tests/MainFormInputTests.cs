@@ -6,11 +6,6 @@ namespace BSFdown.Tests
 {
     public class MainFormInputTests : AppTest
     {
-        private static DragEventArgs Drop(string path)
-        {
-            return new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-        }
-
         [Fact]
         public void AUrlOffersTheTemplateOfItsPrefixElseTheDefault()
         {
@@ -43,15 +38,15 @@ namespace BSFdown.Tests
         {
             string shortcut = Path.Combine(SaveDir, "page.url");
             File.WriteAllText(shortcut, "[InternetShortcut]\r\nURL= http://example.test/page.html \r\n");
-            Handle(Main, "MainForm_DragDrop", Drop(shortcut));
+            Handle(Main, "MainForm_DragDrop", FileDrop(shortcut));
             Assert.Equal("http://example.test/page.html", Find<TextBox>(Main, "URLTextBox").Text);
 
             // A file that is no shortcut changes nothing.
             File.WriteAllText(Path.Combine(SaveDir, "page.txt"), "[InternetShortcut]\r\nURL=http://example.test/x\r\n");
-            Handle(Main, "MainForm_DragDrop", Drop(Path.Combine(SaveDir, "page.txt")));
+            Handle(Main, "MainForm_DragDrop", FileDrop(Path.Combine(SaveDir, "page.txt")));
             Assert.Equal("http://example.test/page.html", Find<TextBox>(Main, "URLTextBox").Text);
 
-            Handle(Main, "MainForm_DragDrop", Drop(SaveDir));
+            Handle(Main, "MainForm_DragDrop", FileDrop(SaveDir));
             Assert.Equal(SaveDir, Find<TextBox>(Main, "SaveDirectoryTextBox").Text);
         }
     }

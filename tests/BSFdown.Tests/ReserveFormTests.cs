@@ -34,8 +34,7 @@ namespace BSFdown.Tests
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = site.Root + "one.html";
                 grid.EndEdit();
-                DataObject drop = new DataObject(DataFormats.FileDrop, new[] { shortcut, shortcut });
-                Handle(reserve, "ReserveListGridView_DragDrop", new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Handle(reserve, "ReserveListGridView_DragDrop", FileDrop(shortcut, shortcut));
                 Assert.Equal(new[] { "site", "site" }, grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value));
                 Assert.Equal("2 件", Find<Label>(reserve, "RowCountLabel").Text);
 

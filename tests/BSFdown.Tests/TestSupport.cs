@@ -172,6 +172,12 @@ namespace BSFdown.Tests
             timer.Start();
         }
 
+        /// <summary>The paths dropped as files from Explorer.</summary>
+        protected static DragEventArgs FileDrop(params string[] paths)
+        {
+            return new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+        }
+
         protected static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
