@@ -191,6 +191,7 @@ namespace BSFdown.reserve
             this.Name = "ReserveForm";
             this.Text = "一括ダウンロード一覧";
             this.Activated += new System.EventHandler(this.ReserveForm_Activated);
+            this.VisibleChanged += new System.EventHandler(this.ReserveForm_Activated);
             ((System.ComponentModel.ISupportInitialize)(this.ReserveListGridView)).EndInit();
             this.IfDirExistsGroupBox.ResumeLayout(false);
             this.IfDirExistsGroupBox.PerformLayout();

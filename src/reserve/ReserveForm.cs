@@ -400,8 +400,9 @@ namespace BSFdown.reserve
 
         private void ReserveForm_Activated(object sender, EventArgs e)
         {
-            // Runs on every activation, so radio choices made in the window are reset to the saved
-            // setting. Any unrecognised value falls back to Skip.
+            // Runs on every activation and each time the window is shown or hidden (Mono raises no
+            // Activated), so radio choices made in the window are reset to the saved setting. Any
+            // unrecognised value falls back to Skip.
             switch (Settings.get().getLumpIfDirExists())
             {
                 case Settings.IfDirExists.ShowDialog:

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -48,6 +49,25 @@ namespace BSFdown.Tests
 
             Handle(Main, "MainForm_DragDrop", FileDrop(SaveDir));
             Assert.Equal(SaveDir, Find<TextBox>(Main, "SaveDirectoryTextBox").Text);
+        }
+
+        [Fact]
+        public void ExitAsksFirstAndClosesTheLogsOnYes()
+        {
+            FieldInfo applicationLog = typeof(Log).GetField("applicationLog", BindingFlags.NonPublic | BindingFlags.Static);
+            Log.writeErrorLog("exit");
+            Main.Show();
+
+            AnswerNextDialog(DialogResult.No);
+            Main.Close();
+            Assert.True(Main.Visible);
+            Assert.NotNull(applicationLog.GetValue(null));
+
+            AnswerNextDialog(DialogResult.Yes);
+            Main.Close();
+            Assert.True(Main.IsDisposed);
+            Assert.Null(applicationLog.GetValue(null));
+            Assert.Contains("exit", File.ReadAllText(AppLogPath));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using BSFdown.reserve;
+using BSFdown.settings;
 using Xunit;
 
 namespace BSFdown.Tests
@@ -22,7 +23,12 @@ namespace BSFdown.Tests
                         + "<img src=\"" + site.Root + name + ".jpg\"></body></html>");
                     site.Add("/" + name + ".jpg", name);
                 }
+                // The batch choice for an existing folder is saved before the window opens, and
+                // the first page's folder already holds an older file.
+                Settings.get().setLumpIfDirExists(Settings.IfDirExists.OverWrite);
                 SaveTemplate("site", site.Root, SaveDir);
+                Directory.CreateDirectory(Path.Combine(SaveDir, "one"));
+                File.WriteAllText(Path.Combine(SaveDir, "one", "one.jpg"), "old");
                 string shortcut = Path.Combine(SaveDir, "two.URL");
                 File.WriteAllText(shortcut, "[InternetShortcut]\r\nURL=" + site.Root + "two.html\r\n");
 
