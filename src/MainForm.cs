@@ -123,6 +123,11 @@ namespace BSFdown
     /// </summary>
     private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
     {
+      // While a download runs (閉じる is disabled), the window is not closed.
+      if (!CloseButton.Enabled) {
+        e.Cancel = true;
+        return;
+      }
       // Logs are closed only when exit is confirmed. Answering No cancels the close and keeps logs
       // open.
       if (MessageBox.Show("終了してもよろしいですか？",

@@ -195,6 +195,10 @@ namespace BSFdown.downloader {
 						writeErrorLog( webEx, res );
 					} catch (NotSupportedException ex) {
 						writeErrorLog( ex, res );
+					} catch (IOException ex) {
+						res.set(0L, -1, ex.Message);
+					} catch (UnauthorizedAccessException ex) {
+						res.set(0L, -1, ex.Message);
 					}
 					Application.DoEvents();
 				}
@@ -207,11 +211,12 @@ namespace BSFdown.downloader {
 
 
 		private void write(String dirName, String URL, long minSize, long maxSize, ResultList resultList) {
-			var outFilepath = getFilePath(dirName, URL);
+			String outFilepath = null;
 
 			var client = createClient();
 
 			try {
+				outFilepath = getFilePath(dirName, URL);
 				Byte[] wf = client.DownloadData(URL);
 				// The limits are in units of 1000 bytes, e.g. min 10 and max 500 keep files from
 				// 10000 to 500000 bytes. Files outside that range are dropped without a result
@@ -253,9 +258,7 @@ namespace BSFdown.downloader {
 		private void writeErrorLog( WebException webEx, Result res ) {
 			String message = "";
 			var httpWebResponse = webEx.Response;
-			if( httpWebResponse != null ) {
-				// This assumes every response with a body is HTTP, because the cast would throw
-				// for any other response type.
+			if( httpWebResponse is HttpWebResponse ) {
 				HttpStatusCode httpStatus = ((HttpWebResponse) httpWebResponse).StatusCode;
 				int httpStatusCode = (int)httpStatus;
 				switch (httpStatusCode/100) {
@@ -296,7 +299,7 @@ namespace BSFdown.downloader {
 		private void writeErrorLog( String dirName, String URL, String outFilepath, WebException webEx, ResultList resultList ) {
 			String sErrLog = "";
 			var httpWebResponse = webEx.Response;
-			if( httpWebResponse != null ) {
+			if( httpWebResponse is HttpWebResponse ) {
 				HttpStatusCode httpStatus = ((HttpWebResponse) httpWebResponse).StatusCode;
 				int httpStatusCode = (int)httpStatus;
 				switch( httpStatusCode / 100 ) {
@@ -333,8 +336,8 @@ namespace BSFdown.downloader {
 				}
 
 			} else {
-				// With no response, such as a DNS or connection failure, no result entry is added,
-				// but the list is marked as an error.
+				// With no HTTP response, such as a DNS or connection failure or an FTP error, no
+				// result entry is added, but the list is marked as an error.
 				sErrLog = "filename が null 参照 または Empty です。";
 				resultList.setStatus( ResultList.STATUS.ERROR );
 			}

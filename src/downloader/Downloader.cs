@@ -80,7 +80,7 @@ namespace BSFdown.downloader
         /// <returns></returns>
         private static string getFilename(string URI, string ext)
         {
-            string fname = Path.GetFileName(cutTailSlash(URI));
+            string fname = replace(Path.GetFileName(cutTailSlash(URI)));
             if (fname != null)
             {
                 fname = fname.Trim();
@@ -281,7 +281,8 @@ namespace BSFdown.downloader
         private string getOutDirectory(CreteLib.HtmlDocument doc, string dirName, string titleTag)
         {
             string title = getTitle(doc, titleTag);
-            if (title != null)
+            // 空や「.」だけのタイトルは保存先そのものや親ディレクトリを指すので使わない
+            if (title != null && title.Trim('.', ' ').Length > 0)
             {
                 string path = Path.GetFullPath(dirName).Trim();
                 return path + "\\" + title;

@@ -157,9 +157,22 @@ namespace BSFdown.downloader
             {
                 return null;
             }
-            // If Encoding.GetEncoding does not recognise the name, it throws ArgumentException,
-            // and this method does not catch it.
-            return this.load(uRI, Encoding.GetEncoding(encoding));
+            // A name that Encoding.GetEncoding does not recognise, detected or entered, is logged
+            // and comes back as null.
+            Encoding enc;
+            try
+            {
+                enc = Encoding.GetEncoding(encoding);
+            }
+            catch (ArgumentException exception)
+            {
+                Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
+                Log.writeErrorLog("name が有効なコード ページ名ではありません。");
+                Log.writeErrorLog("Encoding=" + encoding);
+                Log.writeErrorLog(exception.StackTrace);
+                return null;
+            }
+            return this.load(uRI, enc);
         }
 
         /// <summary>
@@ -359,6 +372,7 @@ namespace BSFdown.downloader
                     string str = message;
                     message = str + "\nStatus Code : '" + ((HttpWebResponse) exception2.Response).StatusCode + "'";
                     message = message + "\nStatus Description : '" + ((HttpWebResponse) exception2.Response).StatusDescription + "'";
+                    exception2.Response.Close();
                 }
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog(message);

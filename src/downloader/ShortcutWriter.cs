@@ -58,11 +58,14 @@ namespace BSFdown.downloader
                 catch (Exception e)
                 {
                     // The failure is recorded with result -1 and the message, and the list is
-                    // marked ERROR, before rethrowing, so the list stays accurate even if the
-                    // caller aborts.
+                    // marked ERROR. Unless skipIfError is set, it is then rethrown, so the list
+                    // stays accurate even if the caller aborts.
                     resultList.Add(Result.KIND.SHORTCUT, URI, pathname, 0, -1, e.Message);
                     resultList.setStatus(ResultList.STATUS.ERROR);
-                    throw e;
+                    if (!skipIfError)
+                    {
+                        throw e;
+                    }
                 }
             }
             else

@@ -30,6 +30,12 @@ namespace BSFdown.reserve
         /// </summary>
         private bool running; // 実行中かどうか？
 
+        /// <summary>
+        /// The worker running run(), or null once it has ended. Start, All Clear and row deletion
+        /// wait for it, even after Stop.
+        /// </summary>
+        private Thread thread;
+
         //--------------------------------------------------------------------
         //  初期化
         public ReserveForm()
@@ -77,11 +83,11 @@ namespace BSFdown.reserve
                 try
                 {
                     this.running = true;
-                    this.setButtonEnabled();
                     // The queue runs off the UI thread so the window stays responsive. Grid
                     // changes from run() go through Invoke.
-                    Thread thread = new Thread(new ThreadStart(this.run));
-                    thread.Start();
+                    this.thread = new Thread(new ThreadStart(this.run));
+                    this.setButtonEnabled();
+                    this.thread.Start();
                 }
                 finally
                 {
@@ -101,8 +107,8 @@ namespace BSFdown.reserve
             while ((this.running == true) &&
                     (this.ReserveListGridView.Rows.Count > 1))
             {
-                string URI = this.ReserveListGridView.Rows[0].Cells[COL_URI].Value.ToString().Trim();
-                string templateName = this.ReserveListGridView.Rows[0].Cells[COL_NAME].Value.ToString().Trim();
+                string URI = Convert.ToString(this.ReserveListGridView.Rows[0].Cells[COL_URI].Value).Trim();
+                string templateName = Convert.ToString(this.ReserveListGridView.Rows[0].Cells[COL_NAME].Value).Trim();
 
                 //  実行していった分を最上位の行から削除していく。
                 //　　全部実行し終わったら空になる。
@@ -125,6 +131,7 @@ namespace BSFdown.reserve
                 MainForm.instance.download(URI, templateName, action);
             }
             this.running = false;
+            this.thread = null;
             this.setButtonEnabled();
         }
         private delegate void RemoveTopRowDelegate();
@@ -221,8 +228,9 @@ namespace BSFdown.reserve
         {
             // Count > 1 excludes the new-row placeholder: the buttons are enabled only when at
             // least one real row exists.
-            this.AllClearButton.Enabled = (ReserveListGridView.Rows.Count > 1) ? true : false;
-            this.StartButton.Enabled = ((this.running == false) && (ReserveListGridView.Rows.Count > 1)) ? true : false;
+            this.AllClearButton.Enabled = ((this.thread == null) && (ReserveListGridView.Rows.Count > 1)) ? true : false;
+            this.ReserveListGridView.AllowUserToDeleteRows = (this.thread == null);
+            this.StartButton.Enabled = ((this.running == false) && (this.thread == null) && (ReserveListGridView.Rows.Count > 1)) ? true : false;
             this.StopButton.Enabled = (this.running == true) ? true : false;
             this.IfDirExistsGroupBox.Enabled = (this.running == false) ? true : false;
             this.CloseButton.Enabled = (this.running == false) ? true : false;
@@ -469,7 +477,7 @@ namespace BSFdown.reserve
         {
             for (int i = 0; i < ReserveListGridView.Rows.Count - 1; i++)
             {
-                string uri = ReserveListGridView.Rows[i].Cells[COL_URI].Value.ToString().Trim();
+                string uri = Convert.ToString(ReserveListGridView.Rows[i].Cells[COL_URI].Value).Trim();
                 this.setTemplateName(i, uri);
             }
         }

@@ -477,8 +477,16 @@ namespace BSFdown.result
             DataGridViewSelectedRowCollection cells = ResultGridView.SelectedRows;
             if (cells != null && cells.Count > 0)
             {
-                Result res = (Result)cells[0].Cells[COL_OBJ].Value;
-                Process.Start(res.getFilepath());
+                // 選択行のうち、最初に成功した行のファイルを開く（ボタンの有効判定と同じ）
+                foreach (DataGridViewRow row in cells)
+                {
+                    Result res = (Result)row.Cells[COL_OBJ].Value;
+                    if (res != null && res.getResultCode() == 0)
+                    {
+                        Process.Start(res.getFilepath());
+                        break;
+                    }
+                }
             }
         }
 

@@ -96,6 +96,36 @@ namespace BSFdown.Tests
             Main.download(Site.Root + "page.html", "gallery", Settings.IfDirExists.OverWrite);
             Assert.True(File.Exists(Path.Combine(PageDir, "a.jpg")));
             Assert.Equal(2, Results.Count);
+
+            // A shortcut that cannot be written (a folder holds its name) is a failed entry, and
+            // the batch path goes on.
+            File.Delete(Path.Combine(PageDir, "Gallery.URL"));
+            Directory.CreateDirectory(Path.Combine(PageDir, "Gallery.URL"));
+            Main.download(Site.Root + "page.html", "gallery", Settings.IfDirExists.OverWrite);
+            ResultList list = (ResultList)Results[2];
+            Assert.Equal(ResultList.STATUS.ERROR, list.getStatus());
+            Assert.Equal(-1, list.getSHORTCUTResult().getResultCode());
+        }
+
+        [Fact]
+        public void APageWithNoTitleOfItsOwnOrAnUnknownCharsetSavesNothing()
+        {
+            string baseDir = Path.Combine(SaveDir, "base");
+            Directory.CreateDirectory(baseDir);
+            SaveTemplate("base", Site.Root, baseDir);
+            string img = "<img src=\"" + Site.Root + "img/a.jpg\">";
+            Site.Add("/empty.html", "<html><head><meta charset=\"utf-8\"><title> </title></head><body>" + img + "</body></html>");
+            Site.Add("/dots.html", "<html><head><meta charset=\"utf-8\"><title>..</title></head><body>" + img + "</body></html>");
+            Site.Add("/charset.html", "<html><head><meta charset=\"x-no-such-charset\"><title>Page</title></head><body>" + img + "</body></html>");
+
+            foreach (string page in new[] { "empty.html", "dots.html", "charset.html" })
+            {
+                Main.download(Site.Root + page, "base", Settings.IfDirExists.OverWrite);
+            }
+
+            Assert.Equal(new[] { baseDir }, Directory.GetFileSystemEntries(SaveDir));
+            Assert.Empty(Directory.GetFileSystemEntries(baseDir));
+            Assert.Empty(Results);
         }
     }
 }

@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using BSFdown.settings;
 using Xunit;
 
 namespace BSFdown.Tests
@@ -63,7 +65,27 @@ namespace BSFdown.Tests
             Assert.True(Main.Visible);
             Assert.NotNull(applicationLog.GetValue(null));
 
-            AnswerNextDialog(DialogResult.Yes);
+            // A close while a page downloads is refused, without asking.
+            using (LocalSite site = new LocalSite())
+            {
+                site.Add("/p.html", "<html><head><meta charset=\"utf-8\"><title>P</title></head></html>");
+                SaveTemplate("site", site.Root, SaveDir);
+                TextBox status = Find<TextBox>(Main, "StatusTextBox");
+                EventHandler closeNow = null;
+                closeNow = (sender, e) =>
+                {
+                    status.TextChanged -= closeNow;
+                    AnswerNextDialog(DialogResult.Yes);
+                    Main.Close();
+                };
+                status.TextChanged += closeNow;
+                Main.download(site.Root + "p.html", "site", Settings.IfDirExists.OverWrite);
+                Assert.False(Main.IsDisposed);
+                Assert.True(File.Exists(Path.Combine(SaveDir, "P", "P.URL")));
+            }
+
+            // Once it is done, the answer left waiting above says Yes.
+            Log.writeErrorLog("exit");
             Main.Close();
             Assert.True(Main.IsDisposed);
             Assert.Null(applicationLog.GetValue(null));

@@ -40,19 +40,28 @@ namespace BSFdown.Tests
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = site.Root + "one.html";
                 grid.EndEdit();
+                // A row left blank has no value in its URL cell, and is not counted.
+                grid.Rows.Add();
                 Handle(reserve, "ReserveListGridView_DragDrop", FileDrop(shortcut, shortcut));
-                Assert.Equal(new[] { "site", "site" }, grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value));
+                Assert.Equal(new[] { "site", null, "site" }, grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value));
                 Assert.Equal("2 件", Find<Label>(reserve, "RowCountLabel").Text);
+
+                // Stop during the first page: 開始 waits until that page is done, and the rest stay.
+                Button start = Find<Button>(reserve, "StartButton");
+                site.Answering.Reset();
+                Handle(reserve, "StartButton_Click");
+                WaitFor(() => site.UserAgents.Count > 0);
+                Handle(reserve, "StopButton_Click");
+                Assert.False(start.Enabled);
+                site.Answering.Set();
+                WaitFor(() => start.Enabled);
+                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal("one", File.ReadAllText(Path.Combine(SaveDir, "one", "one.jpg")));
 
                 Handle(reserve, "StartButton_Click");
                 // The queue runs on its own thread and reaches the forms through Invoke.
                 Button close = Find<Button>(reserve, "CloseButton");
-                DateTime end = DateTime.Now.AddSeconds(30);
-                while (!close.Enabled && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                WaitFor(() => close.Enabled);
 
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal("one", File.ReadAllText(Path.Combine(SaveDir, "one", "one.jpg")));
@@ -60,6 +69,16 @@ namespace BSFdown.Tests
                 Assert.Equal(2, ((ArrayList)Field(Main, "resultListArray")).Count);
                 Assert.True(Find<Button>(Main, "ResultButton").Enabled);
                 reserve.Dispose();
+            }
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
             }
         }
     }

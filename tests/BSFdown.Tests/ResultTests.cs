@@ -1,6 +1,8 @@
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using BSFdown.result;
 using BSFdown.settings;
@@ -48,6 +50,22 @@ namespace BSFdown.Tests
                     Assert.False(Find<Button>(form, "OpenButton").Enabled);
                     grid.Rows[1].Selected = true;
                     Assert.True(Find<Button>(form, "OpenButton").Enabled);
+
+                    // 開く opens the successful row's file, though the failed row, selected last,
+                    // comes first among the selected rows.
+                    // Mono here opens no document, so the file is made a script that marks its run.
+                    string opened = Path.Combine(SaveDir, "opened");
+                    File.WriteAllText(Path.Combine(SaveDir, "a.jpg"), "#!/bin/sh\necho > '" + opened + "'\n");
+                    Process.Start("chmod", "+x " + Path.Combine(SaveDir, "a.jpg")).WaitForExit();
+                    grid.ClearSelection();
+                    grid.Rows[1].Selected = true;
+                    grid.Rows[2].Selected = true;
+                    Handle(form, "OpenButton_Click");
+                    for (int i = 0; i < 500 && !File.Exists(opened); i++)
+                    {
+                        Thread.Sleep(10);
+                    }
+                    Assert.True(File.Exists(opened));
                 }
             }
         }

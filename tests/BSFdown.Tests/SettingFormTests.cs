@@ -24,6 +24,7 @@ namespace BSFdown.Tests
                 Handle(main, "ReserveButton_Click");
                 ReserveForm reserve = main.getReserveForm();
                 Find<DataGridView>(reserve, "ReserveListGridView").Rows.Add("http://127.0.0.1/gone/x.html");
+                Find<DataGridView>(reserve, "ReserveListGridView").Rows.Add(); // a row left blank
                 Find<ComboBox>(main, "SettingComboBox").SelectedIndex = 1;
 
                 OnNextDialog(form =>

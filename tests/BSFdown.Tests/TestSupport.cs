@@ -25,6 +25,8 @@ namespace BSFdown.Tests
         private readonly HttpListener listener = new HttpListener();
         public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public readonly List<string> UserAgents = new List<string>();
+        /// <summary>Each request is answered only while this is set.</summary>
+        public readonly ManualResetEvent Answering = new ManualResetEvent(true);
         public readonly string Root;
 
         public LocalSite()
@@ -51,6 +53,7 @@ namespace BSFdown.Tests
                 HttpListenerContext context;
                 try { context = listener.GetContext(); } catch (Exception) { return; }
                 lock (UserAgents) { UserAgents.Add(context.Request.UserAgent); }
+                Answering.WaitOne();
                 byte[] body;
                 if (Files.TryGetValue(context.Request.Url.AbsolutePath, out body))
                 {
@@ -67,6 +70,7 @@ namespace BSFdown.Tests
 
         public void Dispose()
         {
+            Answering.Set();
             listener.Close();
         }
     }
