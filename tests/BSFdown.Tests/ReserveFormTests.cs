@@ -71,15 +71,5 @@ namespace BSFdown.Tests
                 reserve.Dispose();
             }
         }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
     }
 }

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using BSFdown.result;
 using BSFdown.settings;
@@ -61,10 +60,7 @@ namespace BSFdown.Tests
                     grid.Rows[1].Selected = true;
                     grid.Rows[2].Selected = true;
                     Handle(form, "OpenButton_Click");
-                    for (int i = 0; i < 500 && !File.Exists(opened); i++)
-                    {
-                        Thread.Sleep(10);
-                    }
+                    WaitFor(() => File.Exists(opened));
                     Assert.True(File.Exists(opened));
                 }
             }
