@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using BSFdown.reserve;
 using BSFdown.settings;
