@@ -59,7 +59,7 @@ namespace BSFdown.result
             this.FileSize = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Code = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Message = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.Reslt = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Obj = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.DirLabel = new System.Windows.Forms.Label();
             this.URLLabel = new System.Windows.Forms.Label();
             this.DirHeadLabel = new System.Windows.Forms.Label();
@@ -94,8 +94,8 @@ namespace BSFdown.result
             this.StatusLabel.Location = new System.Drawing.Point(18, 351);
             this.StatusLabel.Name = "StatusLabel";
             this.StatusLabel.Padding = new System.Windows.Forms.Padding(3);
-            this.StatusLabel.Size = new System.Drawing.Size(57, 0x14);
-            this.StatusLabel.TabIndex = 0x33;
+            this.StatusLabel.Size = new System.Drawing.Size(57, 20);
+            this.StatusLabel.TabIndex = 51;
             this.StatusLabel.Text = "STATUS";
             this.OpenButton.Location = new System.Drawing.Point(783, 351);
             this.OpenButton.Name = "OpenButton";
@@ -120,7 +120,7 @@ namespace BSFdown.result
             this.DownloadButton.Location = new System.Drawing.Point(690, 351);
             this.DownloadButton.Name = "DownloadButton";
             this.DownloadButton.Size = new System.Drawing.Size(75, 23);
-            this.DownloadButton.TabIndex = 0x31;
+            this.DownloadButton.TabIndex = 49;
             this.DownloadButton.Text = "ダウンロード";
             this.DownloadButton.UseVisualStyleBackColor = true;
             this.DownloadButton.Click += new System.EventHandler(this.DownloadButton_Click);
@@ -139,7 +139,7 @@ namespace BSFdown.result
             this.FileSize,
             this.Code,
             this.Message,
-            this.Reslt});
+            this.Obj});
             this.ResultGridView.Location = new System.Drawing.Point(18, 81);
             this.ResultGridView.Name = "ResultGridView";
             this.ResultGridView.ReadOnly = true;
@@ -147,7 +147,7 @@ namespace BSFdown.result
             this.ResultGridView.RowTemplate.Height = 21;
             this.ResultGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.ResultGridView.Size = new System.Drawing.Size(840, 264);
-            this.ResultGridView.TabIndex = 0x16;
+            this.ResultGridView.TabIndex = 22;
             this.ResultGridView.SelectionChanged += new EventHandler(ResultGridView_SelectionChanged);
             //
             //Kind
@@ -201,12 +201,12 @@ namespace BSFdown.result
             this.Message.ReadOnly = true;
             this.Message.Width = 200;
             //
-            //Reslt
+            //Obj
             //
-            this.Reslt.HeaderText = "Obj";
-            this.Reslt.Name = "Reslt";
-            this.Reslt.ReadOnly = true;
-            this.Reslt.Visible = false;
+            this.Obj.HeaderText = "Obj";
+            this.Obj.Name = "Obj";
+            this.Obj.ReadOnly = true;
+            this.Obj.Visible = false;
             //
             //DirLabel
             //
@@ -216,8 +216,8 @@ namespace BSFdown.result
             this.DirLabel.Location = new System.Drawing.Point(102, 46);
             this.DirLabel.Name = "DirLabel";
             this.DirLabel.Padding = new System.Windows.Forms.Padding(3);
-            this.DirLabel.Size = new System.Drawing.Size(86, 0x14);
-            this.DirLabel.TabIndex = 0x15;
+            this.DirLabel.Size = new System.Drawing.Size(86, 20);
+            this.DirLabel.TabIndex = 21;
             this.DirLabel.Text = "保存ディレクトリ";
             //
             //URLLabel
@@ -228,8 +228,8 @@ namespace BSFdown.result
             this.URLLabel.Location = new System.Drawing.Point(102, 17);
             this.URLLabel.Name = "URLLabel";
             this.URLLabel.Padding = new System.Windows.Forms.Padding(3);
-            this.URLLabel.Size = new System.Drawing.Size(86, 0x14);
-            this.URLLabel.TabIndex = 0x14;
+            this.URLLabel.Size = new System.Drawing.Size(86, 20);
+            this.URLLabel.TabIndex = 20;
             this.URLLabel.Text = "保存ディレクトリ";
             //
             //DirHeadLabel
@@ -238,7 +238,7 @@ namespace BSFdown.result
             this.DirHeadLabel.Location = new System.Drawing.Point(16, 54);
             this.DirHeadLabel.Name = "DirHeadLabel";
             this.DirHeadLabel.Size = new System.Drawing.Size(78, 12);
-            this.DirHeadLabel.TabIndex = 0x11;
+            this.DirHeadLabel.TabIndex = 17;
             this.DirHeadLabel.Text = "保存ディレクトリ";
             //
             //URLHeadLabel
@@ -266,7 +266,7 @@ namespace BSFdown.result
             this.CloseButton.Location = new System.Drawing.Point(1078, 416);
             this.CloseButton.Name = "CloseButton";
             this.CloseButton.Size = new System.Drawing.Size(75, 23);
-            this.CloseButton.TabIndex = 0x30;
+            this.CloseButton.TabIndex = 48;
             this.CloseButton.Text = "閉じる";
             this.CloseButton.UseVisualStyleBackColor = true;
             this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
@@ -277,7 +277,7 @@ namespace BSFdown.result
             this.ClearButton.Location = new System.Drawing.Point(969, 416);
             this.ClearButton.Name = "ClearButton";
             this.ClearButton.Size = new System.Drawing.Size(75, 23);
-            this.ClearButton.TabIndex = 0x31;
+            this.ClearButton.TabIndex = 49;
             this.ClearButton.Text = "クリア";
             this.ClearButton.UseVisualStyleBackColor = true;
             this.ClearButton.Click += new System.EventHandler(this.ClearButton_Click);
@@ -320,7 +320,7 @@ namespace BSFdown.result
         private System.Windows.Forms.DataGridViewTextBoxColumn FileSize;
         private System.Windows.Forms.DataGridViewTextBoxColumn Code;
         private System.Windows.Forms.DataGridViewTextBoxColumn Message;
-        private System.Windows.Forms.DataGridViewTextBoxColumn Reslt;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Obj;
         private System.Windows.Forms.Button ClearButton;
         #endregion
 
@@ -474,11 +474,11 @@ namespace BSFdown.result
 
         private void OpenButton_Click(object sender, EventArgs e)
         {
-            DataGridViewSelectedRowCollection cells = ResultGridView.SelectedRows;
-            if (cells != null && cells.Count > 0)
+            DataGridViewSelectedRowCollection rows = ResultGridView.SelectedRows;
+            if (rows != null && rows.Count > 0)
             {
                 // 選択行のうち、最初に成功した行のファイルを開く（ボタンの有効判定と同じ）
-                foreach (DataGridViewRow row in cells)
+                foreach (DataGridViewRow row in rows)
                 {
                     Result res = (Result)row.Cells[COL_OBJ].Value;
                     if (res != null && res.getResultCode() == 0)
