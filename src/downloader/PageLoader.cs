@@ -29,7 +29,6 @@ namespace BSFdown.downloader
         private string getEncoding(string URI)
         {
             MainForm.instance.setStatus("ページのエンコーディングを取得");
-            Encoding.GetEncoding(SiteSetting.ENCNAME_UTF_8);
             string s = this.load(URI, Encoding.GetEncoding(SiteSetting.ENCNAME_UTF_8));
             string encoding = null;
             try
@@ -115,18 +114,18 @@ namespace BSFdown.downloader
             {
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog("stream または encoding が null 参照 (Visual Basic では Nothing) です。 ");
-                Log.writeErrorLog("Stream=" + ((object) st));
-                Log.writeErrorLog("Encoding=" + ((object) enc));
+                Log.writeErrorLog("Stream=" + st);
+                Log.writeErrorLog("Encoding=" + enc);
                 Log.writeErrorLog(exception.StackTrace);
                 return null;
             }
-            catch (ArgumentException exception2)
+            catch (ArgumentException exception)
             {
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog("stream が読み取りをサポートしていません。");
-                Log.writeErrorLog("Stream=" + ((object) st));
-                Log.writeErrorLog("Encoding=" + ((object) enc));
-                Log.writeErrorLog(exception2.StackTrace);
+                Log.writeErrorLog("Stream=" + st);
+                Log.writeErrorLog("Encoding=" + enc);
+                Log.writeErrorLog(exception.StackTrace);
                 return null;
             }
         }
@@ -139,10 +138,10 @@ namespace BSFdown.downloader
         public string load(SiteSetting setting)
         {
             string encoding = setting.getEncoding();
-            string uRI = setting.getURI();
+            string URI = setting.getURI();
             if (((encoding == null) || (encoding.Length == 0)) || encoding.Equals(SiteSetting.ENCNAME_UNDEF))
             {
-                encoding = this.getEncoding(uRI);
+                encoding = this.getEncoding(URI);
                 if (encoding != null)
                 {
                     setting.setEncoding(encoding);
@@ -172,7 +171,7 @@ namespace BSFdown.downloader
                 Log.writeErrorLog(exception.StackTrace);
                 return null;
             }
-            return this.load(uRI, enc);
+            return this.load(URI, enc);
         }
 
         /// <summary>
@@ -197,28 +196,28 @@ namespace BSFdown.downloader
                 return null;
             }
             StreamReader streamReader = this.getStreamReader(responseStream, enc);
-            string str2 = null;
+            string html = null;
             try
             {
-                str2 = streamReader.ReadToEnd();
+                html = streamReader.ReadToEnd();
             }
             catch (OutOfMemoryException exception)
             {
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog("返される文字列用のバッファを割り当てるためにはメモリが不足しています。");
                 Log.writeErrorLog(exception.StackTrace);
-                str2 = null;
+                html = null;
             }
-            catch (IOException exception2)
+            catch (IOException exception)
             {
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog("I/O エラーが発生しました。");
-                Log.writeErrorLog(exception2.StackTrace);
-                str2 = null;
+                Log.writeErrorLog(exception.StackTrace);
+                html = null;
             }
             // Closing the StreamReader also closes the response stream beneath it.
             streamReader.Close();
-            return str2;
+            return html;
         }
 
         /// <summary>
@@ -244,28 +243,28 @@ namespace BSFdown.downloader
                 Log.writeErrorLog(exception.StackTrace);
                 return null;
             }
-            catch (ArgumentNullException exception2)
+            catch (ArgumentNullException exception)
             {
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog("requestUriString が null 参照 (Visual Basic では Nothing) です。");
                 Log.writeErrorLog("URI=" + URI);
-                Log.writeErrorLog(exception2.StackTrace);
+                Log.writeErrorLog(exception.StackTrace);
                 return null;
             }
-            catch (System.Security.SecurityException exception3)
+            catch (System.Security.SecurityException exception)
             {
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog("呼び出し元に、要求された URI に接続するためのアクセス許可、または要求のリダイレクト先の URI に接続するためのアクセス許可がありません。");
                 Log.writeErrorLog("URI=" + URI);
-                Log.writeErrorLog(exception3.StackTrace);
+                Log.writeErrorLog(exception.StackTrace);
                 return null;
             }
-            catch (UriFormatException exception4)
+            catch (UriFormatException exception)
             {
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog("requestUriString で指定された URI が有効な URI ではありません。 ");
                 Log.writeErrorLog("URI=" + URI);
-                Log.writeErrorLog(exception4.StackTrace);
+                Log.writeErrorLog(exception.StackTrace);
                 return null;
             }
         }
@@ -341,7 +340,7 @@ namespace BSFdown.downloader
                 case WebExceptionStatus.UnknownError:
                     return "未知の種類の例外が発生しました。";
             }
-            return ("未知の種類の例外が発生しました。:" + ((object) status));
+            return ("未知の種類の例外が発生しました。:" + status);
         }
 
         /// <summary>
@@ -361,22 +360,21 @@ namespace BSFdown.downloader
                 Log.writeErrorLog("メソッドが派生クラスでオーバーライドされていないのに、そのメソッドへのアクセスが試行されました。 ");
                 Log.writeErrorLog(exception.StackTrace);
             }
-            catch (WebException exception2)
+            catch (WebException exception)
             {
-                message = this.getExceptionStatusMessage(exception2.Status);
+                message = this.getExceptionStatusMessage(exception.Status);
                 // With ProtocolError the server did answer, for example with a 404, so
                 // exception.Response carries the HTTP status. A 404 adds "Status Code :
                 // 'NotFound'" and the server's reason phrase.
-                if (exception2.Status == WebExceptionStatus.ProtocolError)
+                if (exception.Status == WebExceptionStatus.ProtocolError)
                 {
-                    string str = message;
-                    message = str + "\nStatus Code : '" + ((HttpWebResponse) exception2.Response).StatusCode + "'";
-                    message = message + "\nStatus Description : '" + ((HttpWebResponse) exception2.Response).StatusDescription + "'";
-                    exception2.Response.Close();
+                    message = message + "\nStatus Code : '" + ((HttpWebResponse) exception.Response).StatusCode + "'";
+                    message = message + "\nStatus Description : '" + ((HttpWebResponse) exception.Response).StatusDescription + "'";
+                    exception.Response.Close();
                 }
                 Log.writeErrorLog("◇◇◇ ERROR ◇◇◇");
                 Log.writeErrorLog(message);
-                Log.writeErrorLog(exception2.StackTrace);
+                Log.writeErrorLog(exception.StackTrace);
                 if (!this.skipIfError)
                 {
                     MessageBox.Show(message, "サーバーからの応答エラー", MessageBoxButtons.OK);
