@@ -22,7 +22,7 @@ namespace BSFdown
         public static DateTime getBuildDate()
         {
             Version version = getVersion();
-            return new DateTime(0x7d0, 1, 1).AddDays((double) version.Build).AddSeconds((double) (version.Revision * 2));
+            return new DateTime(2000, 1, 1).AddDays(version.Build).AddSeconds(version.Revision * 2);
         }
 
         public static string getBuildDateString()
