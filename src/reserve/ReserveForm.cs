@@ -228,12 +228,12 @@ namespace BSFdown.reserve
         {
             // Count > 1 excludes the new-row placeholder: the buttons are enabled only when at
             // least one real row exists.
-            this.AllClearButton.Enabled = ((this.thread == null) && (ReserveListGridView.Rows.Count > 1)) ? true : false;
+            this.AllClearButton.Enabled = (this.thread == null) && (ReserveListGridView.Rows.Count > 1);
             this.ReserveListGridView.AllowUserToDeleteRows = (this.thread == null);
-            this.StartButton.Enabled = ((this.running == false) && (this.thread == null) && (ReserveListGridView.Rows.Count > 1)) ? true : false;
-            this.StopButton.Enabled = (this.running == true) ? true : false;
-            this.IfDirExistsGroupBox.Enabled = (this.running == false) ? true : false;
-            this.CloseButton.Enabled = (this.running == false) ? true : false;
+            this.StartButton.Enabled = (this.running == false) && (this.thread == null) && (ReserveListGridView.Rows.Count > 1);
+            this.StopButton.Enabled = (this.running == true);
+            this.IfDirExistsGroupBox.Enabled = (this.running == false);
+            this.CloseButton.Enabled = (this.running == false);
         }
 
         //--------------------------------------------------------------------
@@ -242,9 +242,9 @@ namespace BSFdown.reserve
         {
             // Rows added in code with a URL, such as dropped links, get their template right away.
             // The placeholder row has no value and is skipped.
-            if (ReserveListGridView.Rows[e.RowIndex].Cells[0].Value != null)
+            if (ReserveListGridView.Rows[e.RowIndex].Cells[COL_URI].Value != null)
             {
-                setTemplateName(e.RowIndex, ReserveListGridView.Rows[e.RowIndex].Cells[0].Value.ToString());
+                setTemplateName(e.RowIndex, ReserveListGridView.Rows[e.RowIndex].Cells[COL_URI].Value.ToString());
             }
             this.setButtonEnabled();
             this.updateRowCount();
@@ -274,9 +274,9 @@ namespace BSFdown.reserve
         {
             // Only URL edits change the template. The template column is read-only. A new row that
             // Mono has not committed yet has no value here (see UserAddedRow).
-            if (e.ColumnIndex == 0 && ReserveListGridView.Rows[e.RowIndex].Cells[0].Value != null)//URL列なら
+            if (e.ColumnIndex == COL_URI && ReserveListGridView.Rows[e.RowIndex].Cells[COL_URI].Value != null)//URL列なら
             {
-                setTemplateName(e.RowIndex, ReserveListGridView.Rows[e.RowIndex].Cells[0].Value.ToString());
+                setTemplateName(e.RowIndex, ReserveListGridView.Rows[e.RowIndex].Cells[COL_URI].Value.ToString());
                 this.updateRowCount();
             }
         }
@@ -288,16 +288,16 @@ namespace BSFdown.reserve
             Settings settings = Settings.get();
             // Template choice: the one matched to the trimmed URI, else the default template, else
             // an empty name.
-            SiteTemplate setting = settings.getMatched(URI.Trim());
-            if (setting == null)
+            SiteTemplate template = settings.getMatched(URI.Trim());
+            if (template == null)
             {
-                setting = settings.getDefault();
+                template = settings.getDefault();
             }
 
             string templateName;
-            if (setting != null)
+            if (template != null)
             {
-                templateName = setting.getName();
+                templateName = template.getName();
             }
             else
             {
@@ -367,9 +367,9 @@ namespace BSFdown.reserve
             uri = uri.Trim();
             foreach(DataGridViewRow row in ReserveListGridView.Rows)
             {
-                if (row.Cells[0].Value != null)
+                if (row.Cells[COL_URI].Value != null)
                 {
-                    if (uri.Equals(row.Cells[0].Value.ToString().Trim()))
+                    if (uri.Equals(row.Cells[COL_URI].Value.ToString().Trim()))
                     {
                         return true;
                     }
@@ -402,8 +402,7 @@ namespace BSFdown.reserve
         private string getURI(string path)
         {
             string[] lines = File.ReadAllLines(path, Encoding.GetEncoding("UTF-8"));
-            string URL = lines[1].Substring(4).Trim();
-            return URL;
+            return lines[1].Substring(4).Trim();
         }
 
         private void ReserveForm_Activated(object sender, EventArgs e)
