@@ -17,14 +17,14 @@ namespace BSFdown.settings
             this.URITextBox.Text = uri.Trim();
             // OK is enabled only when both trimmed fields are non-empty. The same rule is applied
             // on every text change.
-            this.OKButton.Enabled = ((this.NameTextBox.Text.Trim().Length > 0) && (this.URITextBox.Text.Trim().Length > 0)) ? true : false;
+            this.OKButton.Enabled = (this.NameTextBox.Text.Trim().Length > 0) && (this.URITextBox.Text.Trim().Length > 0);
         }
 
         //--------------------------------------------------------------------
         //  OK/CANCEL
         private void TextBox_TextChanged(object sender, EventArgs e)
         {
-            this.OKButton.Enabled = ((this.NameTextBox.Text.Trim().Length > 0) && (this.URITextBox.Text.Trim().Length > 0)) ? true : false;
+            this.OKButton.Enabled = (this.NameTextBox.Text.Trim().Length > 0) && (this.URITextBox.Text.Trim().Length > 0);
         }
         private void NGButton_Click(object sender, EventArgs e)
         {

@@ -242,9 +242,9 @@ namespace BSFdown.settings {
 					if( tag == tag_Log_App ) {
 						// Anything other than a Boolean.Parse form ("True"/"false", any case)
 						// reads as false.
-						applicationLog = (Boolean)getBoolValue(grouptag);
+						applicationLog = value;
 					} else if( tag == tag_Log_Page ) {
-						pageLog = (Boolean)getBoolValue(grouptag);
+						pageLog = value;
 					}
 				}
 			}
@@ -650,8 +650,8 @@ namespace BSFdown.settings {
 			foreach( SiteTemplate template in templates) {
 				// Exactly one template becomes the default, the one at this index. An index out of
 				// range clears every default.
-				template.setDefault( (count == index) ? true : false );
-				count++;;
+				template.setDefault( count == index );
+				count++;
 			}
 		}
 
