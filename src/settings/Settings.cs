@@ -527,11 +527,11 @@ namespace BSFdown.settings {
 		/// <param name="template"></param>
 		public void set( SiteTemplate template ) {
 			// Names are compared after trimming and case-sensitively. On a match the existing
-			// entry is passed to copyTo with the given template, and the list keeps its original
-			// instance and position. Only a new name appends.
+			// entry takes the given template's values with copyFrom, and the list keeps its
+			// original instance and position. Only a new name appends.
 			foreach( SiteTemplate temp in templates ) {
 				if( temp.getName().Trim() == template.getName().Trim() ) {
-					temp.copyTo( template );
+					temp.copyFrom( template );
 					return;
 				}
 			}

@@ -165,15 +165,6 @@ namespace BSFdown.settings {
 			return setting;
 		}
 
-		/// <summary>
-		/// 指定されたテンプレートの値を、このテンプレート（登録済みのもの）に写す。
-		/// Settings.set() が、同じ名前で登録済みのテンプレートに対して呼び出す。
-		/// </summary>
-		/// <param name="template"></param>
-		public void copyTo( SiteTemplate template ) {
-			copyFrom( template );
-		}
-
 		public void setName( String name ) {
 			this.name = (name == null) ? "" : name;
 		}
