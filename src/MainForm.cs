@@ -284,8 +284,7 @@ namespace BSFdown
     private long getSizeValue(string str, long defaultValue)
     {
       try {
-        long value = Int64.Parse(str);
-        return value;
+        return Int64.Parse(str);
       }
       catch {
         return defaultValue;
@@ -583,7 +582,7 @@ namespace BSFdown
         // item.
         if (selectFiles.Length == 1
             && Directory.Exists(selectFiles[0].Trim())) {
-          e.Effect = DragDropEffects.Copy; ;
+          e.Effect = DragDropEffects.Copy;
         }
       }
     }
@@ -620,7 +619,7 @@ namespace BSFdown
     private void IgnoreStrEndGridView_DragEnter(object sender, DragEventArgs e)
     {
       if (e.Data.GetDataPresent(DataFormats.FileDrop)) {
-        e.Effect = DragDropEffects.Copy; ;
+        e.Effect = DragDropEffects.Copy;
       }
     }
 
@@ -990,8 +989,8 @@ namespace BSFdown
       // 別スレッドから表示を更新する場合、Invokeメソッドで
       // メインスレッド側に制御を戻してから表示更新
       if (this.InvokeRequired) {
-        BoolParmDelegate delegateObj
-            = new BoolParmDelegate(executeEnableControls);
+        BoolParamDelegate delegateObj
+            = new BoolParamDelegate(executeEnableControls);
         this.Invoke(delegateObj, new Object[] {enabled});
       }
       else {
@@ -1025,15 +1024,15 @@ namespace BSFdown
       ResultButton.Enabled = enabled && resultListArray.Count > 0;
     }
 
-    private delegate void BoolParmDelegate(bool enable);
+    private delegate void BoolParamDelegate(bool enable);
 
     private void setResultButtonEnabled(bool enable)
     {
       // 別スレッドから表示を更新する場合、Invokeメソッドで
       // メインスレッド側に制御を戻してから表示更新
       if (this.InvokeRequired) {
-        BoolParmDelegate delegateObj
-            = new BoolParmDelegate(executeSetResultButtonEnabled);
+        BoolParamDelegate delegateObj
+            = new BoolParamDelegate(executeSetResultButtonEnabled);
         this.Invoke(delegateObj, new Object[] {enable});
       }
       else {
