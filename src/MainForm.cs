@@ -264,12 +264,12 @@ namespace BSFdown
       // Rows.Count includes the grid's new-row placeholder when adding rows is allowed, as it is
       // by default. Null cells become "", so blank tag/attribute pairs are passed on, unlike
       // getStrArray which drops blanks.
-      string[,] tagAttr = new string[TagGridView.Rows.Count, 2];
+      string[,] tagAttr = new string[TagGridView.Rows.Count, Downloader.COLS];
       for (int i = 0; i < TagGridView.Rows.Count; i++) {
-        string str = (string)TagGridView.Rows[i].Cells[0].Value;
-        tagAttr[i, 0] = (str != null) ? str.Trim() : "";
-        str = (string)TagGridView.Rows[i].Cells[1].Value;
-        tagAttr[i, 1] = (str != null) ? str.Trim() : "";
+        string str = (string)TagGridView.Rows[i].Cells[Downloader.COL_TAG].Value;
+        tagAttr[i, Downloader.COL_TAG] = (str != null) ? str.Trim() : "";
+        str = (string)TagGridView.Rows[i].Cells[Downloader.COL_ATTR].Value;
+        tagAttr[i, Downloader.COL_ATTR] = (str != null) ? str.Trim() : "";
       }
       setting.setTagAttr(tagAttr);
 
@@ -761,12 +761,12 @@ namespace BSFdown
       catch {
       }
 
-      string[,] tagAttr = new string[TagGridView.Rows.Count, 2];
+      string[,] tagAttr = new string[TagGridView.Rows.Count, Downloader.COLS];
       for (int i = 0; i < TagGridView.Rows.Count; i++) {
-        string str = (string)TagGridView.Rows[i].Cells[0].Value;
-        tagAttr[i, 0] = (str != null) ? str.Trim() : "";
-        str = (string)TagGridView.Rows[i].Cells[1].Value;
-        tagAttr[i, 1] = (str != null) ? str.Trim() : "";
+        string str = (string)TagGridView.Rows[i].Cells[Downloader.COL_TAG].Value;
+        tagAttr[i, Downloader.COL_TAG] = (str != null) ? str.Trim() : "";
+        str = (string)TagGridView.Rows[i].Cells[Downloader.COL_ATTR].Value;
+        tagAttr[i, Downloader.COL_ATTR] = (str != null) ? str.Trim() : "";
       }
       template.setTagAttr(tagAttr);
       template.setSaveStrStart(getStrArray(SaveStrStartGridView, 0));

@@ -31,8 +31,8 @@ namespace BSFdown.downloader {
 
 			for( int s = 0; s < sources.GetLength(0); s++ ) {
 
-				String tag = sources[s,0];
-				String attr = sources[s,1];
+				String tag = sources[s,Downloader.COL_TAG];
+				String attr = sources[s,Downloader.COL_ATTR];
 				if( tag == null || tag.Length == 0 || attr == null || attr.Length == 0 ) {
 					continue;
 				}
