@@ -51,7 +51,7 @@ namespace BSFdown.downloader
                 MainForm.instance.setStatus("URL保存 " + pathname);
                 try
                 {
-                    File.WriteAllText(pathname, ceate(URI), Encoding.GetEncoding("UTF-8"));
+                    File.WriteAllText(pathname, create(URI), Encoding.GetEncoding("UTF-8"));
                     resultList.Add(Result.KIND.SHORTCUT, URI, pathname, 0);
                     MainForm.instance.setStatus("URL保存 完了 " + pathname);
                 }
@@ -76,12 +76,10 @@ namespace BSFdown.downloader
 
         //--------------------------------------------------------------------
         //  ShortcutFile生成
-        private string ceate(string URI)
+        private string create(string URI)
         {
-            string html =
-                "[InternetShortcut]\n" +
+            return "[InternetShortcut]\n" +
                 "URL=" + URI + "\n";
-            return html;
         }
     }
 }
