@@ -139,7 +139,6 @@ namespace BSFdown.downloader {
 			// run, and the rest are escaped. For example "*.jpg" gives ".*\.jpg".
 			String str = Regex.Replace(matchingStr, ".", evaluator);
 
-			bool res;
 			// 1 anchors the pattern at the start and 3 at the end. Any other value leaves it
 			// unanchored, so it matches anywhere.
 			switch (matchPos) {
@@ -152,8 +151,7 @@ namespace BSFdown.downloader {
 			}
 
 
-			res = Regex.IsMatch( targetStr, str );
-			return res;
+			return Regex.IsMatch( targetStr, str );
 		}
 		
 		private String WildCardMatchEvaluator(Match m) {
@@ -180,11 +178,9 @@ namespace BSFdown.downloader {
 			var client = createClient();
 
 			try {
-				var userAgent = Settings.get().getUserAgent();
 				foreach (Result res in list) {
 					try {
-						Byte[] wf;
-						wf = client.DownloadData(res.getURI());
+						Byte[] wf = client.DownloadData(res.getURI());
 
 						if (wf != null) {
 							File.WriteAllBytes(res.getFilepath(), wf);
@@ -257,9 +253,9 @@ namespace BSFdown.downloader {
 
 		private void writeErrorLog( WebException webEx, Result res ) {
 			String message = "";
-			var httpWebResponse = webEx.Response;
-			if( httpWebResponse is HttpWebResponse ) {
-				HttpStatusCode httpStatus = ((HttpWebResponse) httpWebResponse).StatusCode;
+			var response = webEx.Response;
+			if( response is HttpWebResponse ) {
+				HttpStatusCode httpStatus = ((HttpWebResponse) response).StatusCode;
 				int httpStatusCode = (int)httpStatus;
 				switch (httpStatusCode/100) {
 				case 2:	// 正常
@@ -298,9 +294,9 @@ namespace BSFdown.downloader {
 
 		private void writeErrorLog( String dirName, String URL, String outFilepath, WebException webEx, ResultList resultList ) {
 			String sErrLog = "";
-			var httpWebResponse = webEx.Response;
-			if( httpWebResponse is HttpWebResponse ) {
-				HttpStatusCode httpStatus = ((HttpWebResponse) httpWebResponse).StatusCode;
+			var response = webEx.Response;
+			if( response is HttpWebResponse ) {
+				HttpStatusCode httpStatus = ((HttpWebResponse) response).StatusCode;
 				int httpStatusCode = (int)httpStatus;
 				switch( httpStatusCode / 100 ) {
 				case 2:	// 正常
@@ -311,7 +307,7 @@ namespace BSFdown.downloader {
 					resultList.Add( Result.KIND.FILE, URL, outFilepath, 0L, httpStatusCode, "HTTP Status[" + httpStatusCode + "] " + sErrLog );
 					// A 404 is recorded in the result list but does not set the error status or
 					// write to the log.
-					if( httpStatusCode != 404 ) {	// リンク切れ以外をエラー表示とする
+					if( httpStatus != HttpStatusCode.NotFound ) {	// リンク切れ以外をエラー表示とする
 						resultList.setStatus( ResultList.STATUS.ERROR );
 					} else {
 						sErrLog = "";
@@ -396,8 +392,7 @@ namespace BSFdown.downloader {
 
 
 		private String getFilePath(String dirName, String URL) {
-			String filepath = dirName + "\\" + getOutFilename(URL);
-			return filepath;
+			return dirName + "\\" + getOutFilename(URL);
 		}
 
 		private String getOutFilename(String URL) {

@@ -138,8 +138,7 @@ namespace BSFdown.downloader
             CreteLib.HtmlNodeList list = doc.GetNodesByTagName(titleTag);
             if (list.Count > 0)
             {
-                string title = replace(list[0].InnerText).Trim();
-                return title;
+                return replace(list[0].InnerText).Trim();
             }
             return null;
         }
